@@ -278,7 +278,7 @@ public class BookObject : MonoBehaviour
 
 			// finalise positions
 			_newVertices [(int) _i * 2] = new Vector3( _x, -_halfPageHeight, _z );
-			_newVertices [(int) _i * 2 + 1] = new Vector3( _x, _halfPageHeight * 0.5f, _z );
+			_newVertices [(int) _i * 2 + 1] = new Vector3( _x, _halfPageHeight, _z );
 		}
 
 		// save new positions to vertices

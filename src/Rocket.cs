@@ -97,17 +97,20 @@ public class Rocket : MonoBehaviour
 				{
 					// We have collected enough
 					
-					switch ( _collector.artifacts[ 0 ].type )
+					// Take the collected artifacts in slot order, whatever their groups
+					Artifact[] held = System.Array.FindAll( _collector.artifacts, artifact => artifact != null );
+
+					switch ( held[ 0 ].type )
 					{
 					case Artifact.ArtifactType.Personal:
 
 						// Check if only one level required
-						if ( artifactsRequired == 1 || _collector.artifacts[ 1 ].type == Artifact.ArtifactType.Personal )
+						if ( artifactsRequired == 1 || held[ 1 ].type == Artifact.ArtifactType.Personal )
 						{
 							// Add Personal level
 							AddLevel ( levelNamePersonal );
 						}
-						else if ( _collector.artifacts[ 1 ].type == Artifact.ArtifactType.Cultural )
+						else if ( held[ 1 ].type == Artifact.ArtifactType.Cultural )
 						{
 							// Add Personal/Cultural level
 							AddLevel ( levelNamePersonalCultural );
@@ -123,12 +126,12 @@ public class Rocket : MonoBehaviour
 					case Artifact.ArtifactType.Cultural:
 
 						// Check if only one level required
-						if ( artifactsRequired == 1 || _collector.artifacts[ 1 ].type == Artifact.ArtifactType.Cultural )
+						if ( artifactsRequired == 1 || held[ 1 ].type == Artifact.ArtifactType.Cultural )
 						{
 							// Add Cultural level
 							AddLevel ( levelNameCultural );
 						}
-						else if ( _collector.artifacts[ 1 ].type == Artifact.ArtifactType.Personal )
+						else if ( held[ 1 ].type == Artifact.ArtifactType.Personal )
 						{
 							// Add Personal/Cultural level
 							AddLevel ( levelNamePersonalCultural );
@@ -144,12 +147,12 @@ public class Rocket : MonoBehaviour
 					case Artifact.ArtifactType.Wealth:
 
 						// Check if only one level required
-						if ( artifactsRequired == 1 || _collector.artifacts[ 1 ].type == Artifact.ArtifactType.Wealth )
+						if ( artifactsRequired == 1 || held[ 1 ].type == Artifact.ArtifactType.Wealth )
 						{
 							// Add Wealth level
 							AddLevel ( levelNameWealth );
 						}
-						else if ( _collector.artifacts[ 1 ].type == Artifact.ArtifactType.Personal )
+						else if ( held[ 1 ].type == Artifact.ArtifactType.Personal )
 						{
 							// Add Wealth/Personal level
 							AddLevel ( levelNameWealthPersonal );

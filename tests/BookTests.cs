@@ -64,5 +64,8 @@ public class BookTests
 		BookObject book = Object.FindObjectOfType< BookObject >();
 		MeshFilter[] pages = { book.leftPage, book.rightPage, book.middlePageLeft, book.middlePageRight };
 		Assert.Equal( 4, pages.Select( p => string.Join( " ", p.sharedMesh.vertices ) ).Distinct().Count() );
+
+		// Each page stands pageHeight tall, centred on the book
+		Assert.All( pages, p => Assert.Equal( new[] { -0.15f, 0.15f }, p.sharedMesh.vertices.Select( v => v.y ).Distinct() ) );
 	}
 }
