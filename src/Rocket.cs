@@ -57,21 +57,21 @@ public class Rocket : MonoBehaviour
 			Debug.Log ("on level was loaded");
 			GameObject[] collectors = GameObject.FindGameObjectsWithTag( "ArtifactCollector" );
 			Debug.Log ( collectors.Length );
-			foreach ( GameObject gameObject in collectors )
+			foreach ( GameObject newCollector in collectors )
 			{
-				if ( gameObject != _oldCollector )
+				if ( newCollector != _oldCollector )
 				{
 					Debug.Log ( "found" );
-					Debug.Log ( gameObject );
+					Debug.Log ( newCollector );
 					Debug.Log ( _oldPlayer );
 					Debug.Log ( _oldCollector );
 					// Copy the transform of this old collector
-					_oldCollector.transform.SetParent( gameObject.transform.parent );
+					_oldCollector.transform.SetParent( newCollector.transform.parent );
 					_oldCollector.transform.localPosition = Vector3.zero;
 					_oldCollector.transform.localRotation = Quaternion.identity;
 
 					// Destroy game object
-					Destroy( gameObject );
+					Destroy( newCollector );
 					break;
 				}
 			}
