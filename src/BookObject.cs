@@ -218,8 +218,8 @@ public class BookObject : MonoBehaviour
 			_newVertices [i * 2] = new Vector3();
 			_newVertices [i * 2 + 1] = new Vector3();
 			// add new uv coords
-			_newUV [i * 2] = new Vector2( (float) i / (float) segmentCount, 0.0f );
-			_newUV [i * 2 + 1] = new Vector2( (float) i / (float) segmentCount, 1.0f );
+			_newUV [i * 2] = new Vector2( (float) i / segmentCount, 0.0f );
+			_newUV [i * 2 + 1] = new Vector2( (float) i / segmentCount, 1.0f );
 			// add new triangles
 			if ( i < segmentCount )
 			{
